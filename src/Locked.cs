@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class Locked : MonoBehaviour
+{
+    public float time;
+    public int listnum;
+    private int counter;
+    public GameObject Pos;
+    // Start is called before the first frame update
+    void Start()
+    {
+        counter = 0;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        counter++;
+        // Exact match on frame count: a time of 0.5 and listnum 20 resets at frame 10. If counter
+        // has already passed the new value, the reset never happens.
+        if (counter == listnum * time)
+        {
+            this.gameObject.transform.position = Pos.transform.position;
+        }
+        
+    }
+}
