@@ -8,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Plays the host's part as the example does: builds objects, sets input, runs frames of 1/50 s.
-static class Scene
+static class Host
 {
     public static void New(string name = "Test")
     {
