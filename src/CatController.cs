@@ -50,12 +50,10 @@ public class CatController : MonoBehaviour
                 {
                     Quaternion newRotation = Quaternion.LookRotation(destinationList[Step].transform.position - this.transform.position);
                     this.transform.rotation = Quaternion.Lerp(this.transform.rotation, newRotation, rotateSpeed * Time.deltaTime);
-                    // Reads localPosition but writes world position, so this holds only when the
-                    // cat has no offset parent.
-                    this.transform.position = Vector3.MoveTowards(this.transform.localPosition, destinationList[Step].position, moveSpeed * Time.deltaTime);
+                    this.transform.position = Vector3.MoveTowards(this.transform.position, destinationList[Step].position, moveSpeed * Time.deltaTime);
                     // Exact equality works because MoveTowards lands exactly on the target once it
                     // is within one step.
-                    if (this.transform.localPosition == destinationList[Step].position)
+                    if (this.transform.position == destinationList[Step].position)
                     {
                         // Walks the children forward on the outward trip and backward on the
                         // return.

@@ -19,9 +19,8 @@ public class ConveyorBelt : MonoBehaviour
     {
         for (int i = 0; i < onBelt.Count; i++)
         {
-            // Sets velocity rather than adding force; multiplying by delta time makes the speed
-            // depend on frame rate.
-            onBelt[i].GetComponent<Rigidbody>().velocity = speed * direction * Time.deltaTime;
+            // Sets velocity rather than adding force; the physics step applies it over time.
+            onBelt[i].GetComponent<Rigidbody>().velocity = speed * direction;
         }
     }
 

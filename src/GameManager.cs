@@ -11,7 +11,7 @@ public class GameManager : MonoBehaviour
     public string nextScene;
     public GameObject EndMenu;
 
-    private int x;
+    private float x;
     public int flashSpeed;
     public int length;
     private float alpha;
@@ -45,9 +45,9 @@ public class GameManager : MonoBehaviour
         if (loading)
         {
             if (inc)
-                x += (int)(flashSpeed * Time.deltaTime);
+                x += flashSpeed * Time.deltaTime;
             else
-                x -= (int)(flashSpeed * Time.deltaTime);
+                x -= flashSpeed * Time.deltaTime;
 
             if (x > length)
             {

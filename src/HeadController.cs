@@ -29,11 +29,11 @@ public class HeadController : MonoBehaviour
 
             if (transform.localRotation == Quaternion.Euler(0, 0, 0) && Step < parents.Count)
             {
-                // Re-parents the head to each waypoint in turn and moves it toward that waypoint's
-                // localPosition in its own new space.
+                // Re-parents the head to each waypoint in turn and moves it onto that waypoint, the
+                // origin of its new space.
                 transform.SetParent(parents[Step]);
-                transform.localPosition = Vector3.MoveTowards(this.transform.localPosition, parents[Step].localPosition, moveSpeed * Time.deltaTime);
-                if (this.transform.localPosition == parents[Step].localPosition)
+                transform.localPosition = Vector3.MoveTowards(this.transform.localPosition, Vector3.zero, moveSpeed * Time.deltaTime);
+                if (this.transform.localPosition == Vector3.zero)
                 {
                     Step++;
                 }

@@ -5,9 +5,11 @@ public class LavaReuse : MonoBehaviour
 {
     private void OnTriggerEnter(Collider other)
     {
-        // Any entering collider must have a Locked component, or this throws; each entry delays
-        // its reset by 20 x time frames more.
-        other.GetComponent<Locked>().listnum += 20;
+        // Only an entering collider with a Locked component is affected; each entry delays its reset
+        // by 20 x time frames more.
+        Locked locked = other.GetComponent<Locked>();
+        if (locked != null)
+            locked.listnum += 20;
     }
     // Start is called before the first frame update
     void Start()

@@ -16,9 +16,9 @@ public class Locked : MonoBehaviour
     void Update()
     {
         counter++;
-        // Exact match on frame count: a time of 0.5 and listnum 20 resets at frame 10. If counter
-        // has already passed the new value, the reset never happens.
-        if (counter == listnum * time)
+        // Match on frame count, rounded to a whole frame: a time of 0.5 and listnum 20 resets at
+        // frame 10. If counter has already passed the new value, the reset never happens.
+        if (counter == Mathf.RoundToInt(listnum * time))
         {
             this.gameObject.transform.position = Pos.transform.position;
         }

@@ -1,4 +1,4 @@
-// A plain stand-in for the Unity engine: the vector, rotation and colour types the scripts use.
+// A plain stand-in for the Unity engine: the vector, rotation and colour types and the maths the scripts use.
 using System;
 using N = System.Numerics;
 
@@ -91,5 +91,10 @@ namespace UnityEngine
         public float r, g, b, a;
 
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+    }
+
+    public static class Mathf
+    {
+        public static int RoundToInt(float f) => (int)MathF.Round(f);
     }
 }

@@ -15,6 +15,7 @@ public class LevelTests
         Host.Spawn("Waypoint1", First.x, First.y, First.z).transform.SetParent(path);
         Host.Spawn("Waypoint2", Last.x, Last.y, Last.z).transform.SetParent(path);
         CatController cat = Host.Spawn("Cat").AddComponent<CatController>();
+        cat.transform.SetParent(Host.Spawn("Cats", 10, 0, 0).transform);
         cat.destination = path;
         cat.player = player;
         cat.restTarget = Host.Spawn("Bowl", -5, 0, 0).transform;
@@ -120,7 +121,9 @@ public class LevelTests
         Rigidbody box = Host.Spawn("Box").AddComponent<Rigidbody>();
         belt.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = box.gameObject });
         Host.Run(1);
-        Host.Near(new Vector3(0.1f, 0, 0), box.velocity);
+        Host.Near(new Vector3(5, 0, 0), box.velocity);
+        Engine.RunFrame(0.01f);
+        Host.Near(new Vector3(5, 0, 0), box.velocity);
 
         belt.gameObject.SendMessage("OnCollisionExit", new Collision { gameObject = box.gameObject });
         box.velocity = Vector3.zero;
@@ -206,9 +209,17 @@ public class LevelTests
         Host.New();
         Locked item = Host.Spawn("Item", 3, 0, 0).AddComponent<Locked>();
         item.time = 0.5f;
-        item.Pos = Host.Spawn("Pos", 0, 5, 0);
-        Host.Spawn("Lava").AddComponent<LavaReuse>().Enter("OnTriggerEnter", item.gameObject);
-        Host.Run(9);
+        Locked other = Host.Spawn("Other", 3, 0, 0).AddComponent<Locked>();
+        other.time = 0.33f;
+        item.Pos = other.Pos = Host.Spawn("Pos", 0, 5, 0);
+        LavaReuse lava = Host.Spawn("Lava").AddComponent<LavaReuse>();
+        lava.Enter("OnTriggerEnter", item.gameObject);
+        lava.Enter("OnTriggerEnter", other.gameObject);
+        Host.Run(6);
+        Host.Near(new Vector3(3, 0, 0), other.transform.position);
+        Host.Run(1);
+        Host.Near(new Vector3(0, 5, 0), other.transform.position);
+        Host.Run(2);
         Host.Near(new Vector3(3, 0, 0), item.transform.position);
         Host.Run(1);
         Host.Near(new Vector3(0, 5, 0), item.transform.position);

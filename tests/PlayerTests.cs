@@ -77,7 +77,7 @@ public class PlayerTests
         manager.EndMenu.SetActive(false);
         flash = Host.Spawn("Flash").AddComponent<Image>();
         manager.ImageList = new List<Image> { flash };
-        manager.flashSpeed = 50;
+        manager.flashSpeed = 25;
         manager.length = 2;
         return manager;
     }
@@ -140,7 +140,7 @@ public class PlayerTests
         controller.rotateSpeed = 90;
         controller.moveSpeed = 5;
         controller.parents = new List<Transform> { Host.Spawn("Neck", 0, 2, 0).transform };
-        controller.finalTarget = Host.Spawn("Exit", 10, 4, 0).transform;
+        controller.finalTarget = Host.Spawn("Exit", 10, 2, 0).transform;
         Host.Run(25);
         Assert.True(head.transform.rotation == Quaternion.Euler(0, 0, 90));
 
@@ -151,9 +151,8 @@ public class PlayerTests
         Host.Run(1);
         Assert.True(head.transform.localRotation == Quaternion.Euler(0, 0, 0));
 
-        // Moved to the parent's localPosition in the parent's own space.
         Host.Run(100);
-        Host.Near(new Vector3(0, 4, 0), head.transform.position);
+        Host.Near(new Vector3(0, 2, 0), head.transform.position);
         Assert.True(Vector3.Distance(new Vector3(1, 0, 0), head.transform.forward) < 0.2f);
     }
 
