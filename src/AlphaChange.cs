@@ -41,7 +41,7 @@ public class AlphaChange : MonoBehaviour
 
         // x keeps cycling while hidden, so the flash resumes mid-cycle when Show becomes true.
         if (Show)
-            alpha = (float)x / (float)length;
+            alpha = (float)x / length;
         else
             alpha = 0;
 

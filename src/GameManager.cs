@@ -61,7 +61,7 @@ public class GameManager : MonoBehaviour
             }
 
             // length must not be zero.
-            alpha = (float)x / length;
+            alpha = x / length;
             foreach (Image image in ImageList)
             {
                 image.color = new Color(1, 1, 1, alpha);

@@ -47,7 +47,7 @@ public class ImageChange : MonoBehaviour
 
         // Fades in and out between 0 and 1; with length 60, x=30 gives alpha 0.5. A length of zero
         // divides by zero.
-        alpha = (float)x / length;
+        alpha = x / length;
 
         // A value of now outside 1 to 6 leaves every image at its previous colour.
         if(now == 1)
