@@ -16,7 +16,7 @@ namespace UnityEngine
         {
             Time.deltaTime = deltaTime;
             Time.now += deltaTime;
-            List<MonoBehaviour> behaviours = SceneManager.Active<MonoBehaviour>().ToList();
+            List<MonoBehaviour> behaviours = SceneManager.Active<MonoBehaviour>();
             foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.started))
             {
                 behaviour.started = true;
